@@ -65,3 +65,9 @@ public static class AppEnvironment
     public static AppEnv Current { get; } = AppEnv.Production;
 #endif
 }
+
+public enum AppEnv
+{
+    Development,
+    Production,
+}

@@ -7,6 +7,14 @@ using System.Text.Json.Serialization;
 
 namespace DataUsageMonitor.Core;
 
+public static class IpcProtocol
+{
+    public const int CurrentVersion = 1;
+
+    public static string SerializeSnapshot(LiveUsageSnapshot snapshot) =>
+        JsonSerializer.Serialize(snapshot, LiveUsageJsonContext.Default.LiveUsageSnapshot);
+}
+
 /// <summary>
 /// Diagnostics defaults to null when it is left out, even though its type is not nullable.
 /// </summary>
@@ -36,6 +44,9 @@ public sealed record LiveUsageSnapshot(
         && !Quality.HasFlag(UsageQualityFlags.AdapterChanged);
 }
 
+/// <summary>
+/// Represents the current cumulative usage for a tracked application from the collector.
+/// </summary>
 public sealed record LiveAppUsage(
     long AppId,
     string AppName,
@@ -51,8 +62,14 @@ public sealed record LiveAppUsage(
         string.IsNullOrWhiteSpace(IdentityKey) ? AppId.ToString() : IdentityKey;
 }
 
+/// <summary>
+/// Represents a selected network adapter for live collection.
+/// </summary>
 public sealed record LiveAdapterInfo(string InterfaceKey, string Name, string Description);
 
+/// <summary>
+/// Groups the adapters selected by the collector and its most recent resource sample.
+/// </summary>
 public sealed record LiveCollectorDiagnostics(
     IReadOnlyList<LiveAdapterInfo> SelectedAdapters,
     AdapterSelectionMode AdapterSelectionMode,

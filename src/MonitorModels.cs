@@ -19,26 +19,7 @@ public record DatabaseDiagnostics(
 public record UsageTotals(long BytesIn, long BytesOut);
 
 
-/// <summary>
-/// Represents the current cumulative usage for a tracked application from the collector.
-/// </summary>
-public record LiveAppUsage(
-    long AppId,
-    string AppName,
-    long BytesIn,
-    long BytesOut,
-    string? IdentityKey = null);
-
-/// <summary>
-/// Represents a selected network adapter for live collection.
-/// </summary>
-public record LiveAdapterInfo(string InterfaceKey, string Name, string Description);
-
-/// <summary>
-/// Groups the adapters selected by the collector and its most recent resource sample.
-/// </summary>
-public record LiveCollectorDiagnostics(
-    IReadOnlyList<LiveAdapterInfo> SelectedAdapters,
-    AdapterSelectionMode AdapterSelectionMode,
-    double? CpuPercent,
-    long? WorkingSetBytes);
+public enum AdapterSelectionMode
+{
+    Adapters,
+}

@@ -2,6 +2,15 @@ using System;
 
 namespace DataUsageMonitor.Core;
 
+[Flags]
+public enum UsageQualityFlags
+{
+    None = 0,
+    WarmingUp = 1,
+    CounterReset = 2,
+    AdapterChanged = 4,
+}
+
 /// <summary>
 /// Window in UTC; NormalizeToMinutes yields whole-minute bounds with end strictly after start.
 /// </summary>
