@@ -35,10 +35,8 @@ public readonly record struct UsageWindow(DateTimeOffset StartUtc, DateTimeOffse
     /// </summary>
     public static DateTimeOffset TruncateToMinute(DateTimeOffset value)
     {
-        // Integer division floors only for non-negative seconds, so pre-1970 times round toward
-        // zero instead.
         var seconds = value.ToUnixTimeSeconds();
-        return DateTimeOffset.FromUnixTimeSeconds((seconds / 60L) * 60L);
+        return DateTimeOffset.FromUnixTimeSeconds(seconds - ((seconds % 60L) + 60L) % 60L);
     }
 }
 
