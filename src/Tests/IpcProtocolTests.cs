@@ -55,4 +55,41 @@ public class IpcProtocolTests
         Assert.Equal(1.25, parsed.Diagnostics.CpuPercent);
         Assert.Equal(524_288, parsed.Diagnostics.WorkingSetBytes);
     }
+
+    [Theory]
+    [InlineData(UsageQualityFlags.None, true)]
+    [InlineData(UsageQualityFlags.WarmingUp, false)]
+    [InlineData(UsageQualityFlags.CounterReset, false)]
+    [InlineData(UsageQualityFlags.AdapterChanged, false)]
+    public void CanCalculateRate_IsBlockedByAnyOfTheThreeFlags(UsageQualityFlags quality, bool expected)
+    {
+        var snapshot = new LiveUsageSnapshot(
+            IpcProtocol.CurrentVersion, 1, DateTimeOffset.UnixEpoch, 1, 0, 0, 0, 0, 0, 0, 0, 0, quality, []);
+
+        Assert.Equal(expected, snapshot.CanCalculateRate);
+    }
+
+    [Theory]
+    [InlineData(null, "42")]
+    [InlineData("", "42")]
+    [InlineData("   ", "42")]
+    [InlineData("svc:Dnscache", "svc:Dnscache")]
+    public void LiveAppUsage_IdentityKeyFallsBackToAppIdText(string? identityKey, string expected)
+    {
+        var app = new LiveAppUsage(42, "svchost.exe", 1, 2, identityKey!);
+
+        Assert.Equal(expected, app.IdentityKey);
+    }
+
+    [Fact]
+    public void LiveUsageJsonContext_LeavesDiagnosticsNullWhenMissing()
+    {
+        var parsed = JsonSerializer.Deserialize(
+            """{"protocolVersion":1,"sequence":7,"quality":0,"apps":[]}""",
+            LiveUsageJsonContext.Default.LiveUsageSnapshot);
+
+        Assert.NotNull(parsed);
+        Assert.Equal(7, parsed!.Sequence);
+        Assert.Null(parsed.Diagnostics);
+    }
 }
