@@ -31,9 +31,7 @@ public class IpcProtocolTests
                 [new LiveAdapterInfo("1/1/abc", "Ethernet", "Ethernet")],
                 AdapterSelectionMode.Adapters,
                 1.25,
-                524_288))
-        {
-        };
+                524_288));
         // The with expression swaps in an app carrying the extreme id and keeps every other field
         // as it was.
         snapshot = snapshot with
